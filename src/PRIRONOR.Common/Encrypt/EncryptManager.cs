@@ -66,7 +66,7 @@ namespace PRIRONOR.Common.Encrypt
 
             byte[] result = Decrypt(contentByte, key);
 
-            return System.Text.Encoding.Default.GetString(result);
+            return System.Text.Encoding.Default.GetString(result).TrimEnd('\0');
         }
 
         #endregion
