@@ -52,7 +52,7 @@ namespace PRIRONOR.Common.Encrypt
                     if (!string.IsNullOrEmpty(item))
                     {
                         byte value = Convert.ToByte(item, 16);
-                        contentList.Add((byte)value);
+                        contentList.Add(value);
                     }
                 }
             }
