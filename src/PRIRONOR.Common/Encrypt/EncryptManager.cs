@@ -22,13 +22,13 @@ namespace PRIRONOR.Common.Encrypt
 
             byte[] encrypt = Encrypt(content, key);
 
-            String stri = "";
+            String hex = "";
             for (int i = 0; i < encrypt.Length; i++)
             {
-                stri += encrypt[i].ToString("X2");
+                hex += encrypt[i].ToString("X2");
             }
 
-            return stri;
+            return hex;
         }
         /// <summary>
         /// 解密16进制字符串
@@ -148,11 +148,11 @@ namespace PRIRONOR.Common.Encrypt
 
             long byteLength = (ToDecrypt.Length % 16 == 0) ? ToDecrypt.Length : (ToDecrypt.Length / 16 + 1) * 16;
 
-            byte[] toDenc = new byte[byteLength];
+            byte[] toDec = new byte[byteLength];
 
-            ToDecrypt.CopyTo(toDenc, 0);
+            ToDecrypt.CopyTo(toDec, 0);
 
-            byte[] conArray = iCTrans.TransformFinalBlock(toDenc, 0, toDenc.Length);
+            byte[] conArray = iCTrans.TransformFinalBlock(toDec, 0, toDec.Length);
 
             iCTrans.Dispose();
 
